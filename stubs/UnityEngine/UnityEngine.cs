@@ -174,7 +174,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TaskTracker");
+        static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "TaskTracker");
 
         // A per-user folder, created if missing; tests point it at a folder of their own.
         public static string persistentDataPath
