@@ -89,6 +89,46 @@ public class JobTests : IDisposable
         Assert.Equal("3", Find("Completed").GetComponent<TextMeshProUGUI>().text);
     }
 
+    [Fact]
+    public void CompleteCountsOneAndGoesBackToList()
+    {
+        taskData run = Task("Run", 1, "5", "km");
+        run.timesCompleted = 3;
+        Save(Task("Read", 0, "20", "pages"), run);
+        Open(2);
+        Click("Complete");
+        Assert.Equal("App", SceneManager.sceneName);
+        Assert.Equal(new[] { 0, 4 }, Saved().Select(task => task.timesCompleted));
+    }
+
+    [Fact]
+    public void SaveKeepsEditsNameAndCount()
+    {
+        taskData run = Task("Run", 1, "5", "km");
+        run.timesCompleted = 2;
+        Save(run);
+        Open(1);
+        Find("Info/Days/Toggles/Tue").GetComponent<Toggle>().isOn = true;
+        Type("Info/Distance/Goal", "10");
+        Click("Save");
+
+        Assert.Equal("App", SceneManager.sceneName);
+        taskData saved = Assert.Single(Saved());
+        Assert.Equal(("Run", 2, 1), (saved.taskName, saved.timesCompleted, saved.trackTypes));
+        Assert.Equal(new[] { false, true, false, false, false, false, false }, saved.days);
+        Assert.Equal(new[] { "10", "km" }, saved.distanceValues);
+    }
+
+    [Fact]
+    public void DeleteRemovesEntryAndRenumbersList()
+    {
+        Save(Task("Run", 1, "5", "km"), Task("Read", 0, "20", "pages"), Task("Swim", 0, "4", "laps"));
+        Open(2);
+        Click("Delete");
+        Assert.Equal(new[] { "Run", "Swim" }, Saved().Select(task => task.taskName));
+        Assert.Equal(new[] { "Run 1", "Swim 2" }, Boxes());
+    }
+
     static taskData Task(string name, int trackType, params string[] values)
     {
         taskData task = new taskData { taskName = name, trackTypes = trackType };
