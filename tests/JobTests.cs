@@ -46,7 +46,12 @@ public class JobTests : IDisposable
     [Fact]
     public void AddTaskOnFirstStartWritesShownPanelAndClearsForm()
     {
+        TextWriter error = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
         Load("App");
+        Console.SetError(error);
+        Assert.Equal("", log.ToString()); // no tasks.json yet: nothing to read, nothing thrown
         Assert.Empty(Boxes());
         Click("Add");
         Type("Form/Name", "Run");

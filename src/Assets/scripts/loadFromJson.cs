@@ -13,6 +13,10 @@ public class loadFromJson : MonoBehaviour
     void loadFile()
     {
         string path = Application.persistentDataPath + "/tasks.json";
+        if(!File.Exists(path))
+        {
+            return; // first start: no tasks saved yet, the list stays empty
+        }
         string jsonLinks = File.ReadAllText(path);
         save = JsonUtility.FromJson<saveItem>(jsonLinks);
     }
