@@ -87,7 +87,6 @@ public class loadFromAppScene : MonoBehaviour
 
     void saveItem()
     {
-        _ = save.data[PlayerPrefs.GetInt("taskVal") -1];
         taskData s = save.data[PlayerPrefs.GetInt("taskVal") -1];
         s.days[0] = info.transform.GetChild(1).transform.GetChild(0).transform.GetChild(0).GetComponent<Toggle>().isOn;
         s.days[1] = info.transform.GetChild(1).transform.GetChild(0).transform.GetChild(1).GetComponent<Toggle>().isOn;
