@@ -26,8 +26,8 @@ public class loadFromAppScene : MonoBehaviour
     void loadFile()
     {
         string path = Application.persistentDataPath + "/tasks.json";
-        string jsonLinks = File.ReadAllText(path);
-        save = JsonUtility.FromJson<saveItem>(jsonLinks);
+        string json = File.ReadAllText(path);
+        save = JsonUtility.FromJson<saveItem>(json);
         initVals();
     }
 

@@ -17,7 +17,7 @@ public class loadFromJson : MonoBehaviour
         {
             return; // first start: no tasks saved yet, the list stays empty
         }
-        string jsonLinks = File.ReadAllText(path);
-        save = JsonUtility.FromJson<saveItem>(jsonLinks);
+        string json = File.ReadAllText(path);
+        save = JsonUtility.FromJson<saveItem>(json);
     }
 }
