@@ -106,8 +106,7 @@ public class saveTask : MonoBehaviour
             GameObject newTask = Instantiate(boxDispObj);
             newTask.transform.parent = scrollCont.transform;
             TextMeshProUGUI taskText = newTask.transform.GetChild(0).GetComponent<TextMeshProUGUI>();
-            string taskName = save.data[i].taskName;
-            taskText.text = taskName;
+            taskText.text = save.data[i].taskName;
             newTask.GetComponent<switchScene>().num = i+1;
         }
     }
