@@ -11,12 +11,12 @@ using Xunit;
 // The scenes, PlayerPrefs and the data folder are shared.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The jobs, through the player's scenes and the scripts, as a user clicks and types.
-public class JobTests : IDisposable
+// What a user does in the app, clicking and typing, through the player's scenes and the scripts.
+public class AppTests : IDisposable
 {
     readonly string folder = Directory.CreateTempSubdirectory().FullName;
 
-    public JobTests()
+    public AppTests()
     {
         Application.persistentDataPath = folder;
         Scenes.Register();
